@@ -28,12 +28,12 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			MonoBehaviour[] scripts = Scripts ();
 			foreach (MonoBehaviour s in scripts)
-				if (!s.awoken && Live (s)) { s.awoken = true; s.SendMessage ("Awake"); }
+				if (!s.awoken && Live (s)) { s.awoken = true; GameObject.Call (s, "Awake"); }
 			foreach (MonoBehaviour s in scripts)
-				if (!s.started && Live (s)) { s.started = true; s.SendMessage ("Start"); }
+				if (!s.started && Live (s)) { s.started = true; GameObject.Call (s, "Start"); }
 			Mouse ();
 			foreach (MonoBehaviour s in Scripts ())
-				if (s.started && Live (s)) s.SendMessage ("Update");
+				if (s.started && Live (s)) GameObject.Call (s, "Update");
 			Input.EndFrame ();
 			objects.RemoveAll (g => g.destroyed);
 			if (pending != null) Load ();

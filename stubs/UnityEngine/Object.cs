@@ -69,10 +69,12 @@ namespace UnityEngine {
 
 		// Calls the method of that name, private ones included, on every script of the object.
 		public void SendMessage (string methodName, object value = null) {
-			foreach (Component c in components.ToArray ()) {
-				MethodInfo m = c is MonoBehaviour && !c.destroyed ? c.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-				m?.Invoke (c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters ().Length == 0 ? null : new[] { value }, null);
-			}
+			foreach (Component c in components.ToArray ()) Call (c, methodName, value);
+		}
+
+		internal static void Call (Component c, string methodName, object value = null) {
+			MethodInfo m = c is MonoBehaviour && !c.destroyed ? c.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+			m?.Invoke (c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters ().Length == 0 ? null : new[] { value }, null);
 		}
 	}
 
