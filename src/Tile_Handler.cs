@@ -402,9 +402,9 @@ MoveCounter -= 1;
 
 
 
-BallMovement mov1 = ((BallSpriteTable[PosX1, PosY1]).GetComponent<BallMovement>());
+BallMovement mov1 = BallSpriteTable[PosX1, PosY1].GetComponent<BallMovement>();
 
-BallMovement mov2 = ((BallSpriteTable[PosX2, PosY2]).GetComponent<BallMovement>());
+BallMovement mov2 = BallSpriteTable[PosX2, PosY2].GetComponent<BallMovement>();
 
 Vector3 temp;
 
@@ -412,7 +412,7 @@ Vector3 temp;
 
 // Movement rules belong to the position's marble value, so they travel with the marble and must be
 // swapped along with it.
-bool[] Directionz = new bool[8];
+bool[] TempDirections = new bool[8];
 
 
 
@@ -420,7 +420,7 @@ for (int d=0; d<8; d++)
 
 {
 
-Directionz[d] = mov1.Directions[d];
+TempDirections[d] = mov1.Directions[d];
 
 }
 
@@ -440,7 +440,7 @@ for (int d=0; d<8; d++)
 
 {
 
-mov2.Directions[d] = Directionz[d];
+mov2.Directions[d] = TempDirections[d];
 
 }
 
@@ -518,7 +518,7 @@ void RefreshPossibleMoves(int x, int y)
 
 {
 
-BallMovement _mov = ((BallSpriteTable[x, y]).GetComponent<BallMovement>());
+BallMovement _mov = BallSpriteTable[x, y].GetComponent<BallMovement>();
 
 
 
@@ -681,7 +681,7 @@ if (Input.GetMouseButtonUp(0))
 bool DoesWin = false;
 
 
-bool Flag = false;
+bool FoundBall = false;
 
 
 
@@ -698,10 +698,10 @@ for (int w=0; w<5; w++)
 		{
 
 
-			if (Flag == false)
+			if (FoundBall == false)
 			{
 				DoesWin = true;
-				Flag = true;
+				FoundBall = true;
 			}
 
 
@@ -751,9 +751,9 @@ for (int w=0; w<5; w++)
 							{
 								// The swap is allowed only into a cell listed by the selected
 								// marble's rules.
-								foreach (Vector2 _ball in PossibleMoves)
+								foreach (Vector2 _move in PossibleMoves)
 								{
-									if (_ball.x == w && _ball.y == h)
+									if (_move.x == w && _move.y == h)
 									{
 										// Swap balls in data
 										SwapBalls(SelX, SelY, w, h, false);
@@ -925,11 +925,11 @@ Utilities.PlayClipAtPoint(StartupSnd, MainCam.transform.position ,1.0f);
 
 
 
-TextAsset abc = Resources.Load(LevelID.ToString()) as TextAsset;
+TextAsset LevelAsset = Resources.Load(LevelID.ToString()) as TextAsset;
 
 
 
-atext = abc.text;
+atext = LevelAsset.text;
 
 
 
@@ -988,16 +988,16 @@ for (int h=0; h<6; h++)
 {
 if (Balls[w,h] > 0)
 {
-GameObject _pr = Instantiate(BallPrefab, new Vector3(-4.41f + w*1.39f, 3.45f - h*1.39f,0), Quaternion.identity) as GameObject;
+GameObject aBall = Instantiate(BallPrefab, new Vector3(-4.41f + w*1.39f, 3.45f - h*1.39f,0), Quaternion.identity) as GameObject;
 
-BallSpriteTable[w,h] = _pr.GetComponent<SpriteRenderer>();
+BallSpriteTable[w,h] = aBall.GetComponent<SpriteRenderer>();
 BallSpriteTable[w,h].sprite = BallSprites[Balls[w,h]-1];
 
 
 // Pass ball rules here...
 for (int c=0; c<8; c++)
 {
-_pr.GetComponent<BallMovement>().Directions[c] = BallMoves[Balls[w,h]-1].Directions[c];
+aBall.GetComponent<BallMovement>().Directions[c] = BallMoves[Balls[w,h]-1].Directions[c];
 }
 
 }
@@ -1005,9 +1005,9 @@ _pr.GetComponent<BallMovement>().Directions[c] = BallMoves[Balls[w,h]-1].Directi
 
 if (SolutionBalls[w,h] > 0)
 			{
-				GameObject _pr = Instantiate(SolBallPrefab, new Vector3(2.99f + w*0.63f, 3.85f - h*0.63f,0), Quaternion.identity) as GameObject;
+				GameObject aBall = Instantiate(SolBallPrefab, new Vector3(2.99f + w*0.63f, 3.85f - h*0.63f,0), Quaternion.identity) as GameObject;
 				
-				SolSpriteTable[w,h] = _pr.GetComponent<SpriteRenderer>();
+				SolSpriteTable[w,h] = aBall.GetComponent<SpriteRenderer>();
 				SolSpriteTable[w,h].sprite = BallSprites[SolutionBalls[w,h]-1];
 			}
 		}

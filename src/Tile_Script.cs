@@ -20,10 +20,10 @@ public class Tile_Script : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-	Vector3 _pr = this.transform.localPosition;
+	Vector3 aPos = this.transform.localPosition;
 	
-	OriginalPos = _pr;
-	this.transform.localPosition = new Vector3(OriginalPos.x, OriginalPos.y, _pr.z);
+	OriginalPos = aPos;
+	this.transform.localPosition = new Vector3(OriginalPos.x, OriginalPos.y, aPos.z);
 	
 	this.transform.localScale = new Vector3(0.0f, 0.0f, 1);
 	DonePrepareForEnding = false;
@@ -42,10 +42,10 @@ public class Tile_Script : MonoBehaviour {
 		// seconds. It may overshoot by one frame.
 		if (this.GetComponent<Renderer>().transform.localScale.x < TargetScale)
 		{
-		Vector3 _pr = this.GetComponent<Renderer>().transform.localScale;
-		_pr.x += Time.deltaTime * 0.8f;
-		_pr.y += Time.deltaTime * 0.8f;
-		this.GetComponent<Renderer>().transform.localScale = _pr;
+		Vector3 aScale = this.GetComponent<Renderer>().transform.localScale;
+		aScale.x += Time.deltaTime * 0.8f;
+		aScale.y += Time.deltaTime * 0.8f;
+		this.GetComponent<Renderer>().transform.localScale = aScale;
 		}
 	}
 	
@@ -62,10 +62,10 @@ public class Tile_Script : MonoBehaviour {
 		// The scale can dip slightly below zero on the last frame before this check stops it.
 		if (this.GetComponent<Renderer>().transform.localScale.x > 0.0f)
 		{
-		Vector3 _pr = this.GetComponent<Renderer>().transform.localScale;
-		_pr.x -= Time.deltaTime*0.6f;
-		_pr.y -= Time.deltaTime*0.6f;
-		this.GetComponent<Renderer>().transform.localScale = _pr;
+		Vector3 aScale = this.GetComponent<Renderer>().transform.localScale;
+		aScale.x -= Time.deltaTime*0.6f;
+		aScale.y -= Time.deltaTime*0.6f;
+		this.GetComponent<Renderer>().transform.localScale = aScale;
 		}
 	}
 
