@@ -14,13 +14,13 @@ public class Level_Counter : MonoBehaviour {
 	void Start () 
 	{
 	aText = this.gameObject.GetComponent<TextMesh>();
-	int lvlz = int.Parse(MadLevelManager.MadLevel.currentLevelName);
-	lvlz++;
-	aText.text = "Level " + lvlz.ToString();
+	int lvl = int.Parse(MadLevelManager.MadLevel.currentLevelName);
+	lvl++;
+	aText.text = "Level " + lvl.ToString();
 	
 	// Every 20 levels is one theme; each block sets the text color, the shared sprites 0, 1, 2 and
 	// 8, and swaps object 3 and object 5 for that theme's replacements.
-	if (lvlz < 20)
+	if (lvl < 20)
 	{
 		aText.color = ColorTemplates[0];
 	}
@@ -28,25 +28,25 @@ public class Level_Counter : MonoBehaviour {
 	
 	
 	// World HUB content setup
-	if (lvlz == 1)
+	if (lvl == 1)
 	{
 	// These one-off objects appear only on the first level of each range. Activatables needs at
 	// least 23 entries.
 	Activatables[21].SetActive(true);
 	}
 	
-	if (lvlz == 2)
+	if (lvl == 2)
 	{
 	Activatables[22].SetActive(true);
 	}
 	
-	if (lvlz == 20)
+	if (lvl == 20)
 	{
 	Activatables[7].SetActive(true);
 	}
 	
 	
-	if (lvlz >= 20 && lvlz < 40)
+	if (lvl >= 20 && lvl < 40)
 	{
 		aText.color = ColorTemplates[1];
 		
@@ -65,12 +65,12 @@ public class Level_Counter : MonoBehaviour {
 
 	}
 	
-	if (lvlz == 40)
+	if (lvl == 40)
 	{
 	Activatables[11].SetActive(true);
 	}
 	
-	if (lvlz >= 40 && lvlz < 60)
+	if (lvl >= 40 && lvl < 60)
 	{
 		aText.color = ColorTemplates[2];
 		
@@ -88,12 +88,12 @@ public class Level_Counter : MonoBehaviour {
 
 	}
 	
-	if (lvlz == 60)
+	if (lvl == 60)
 	{
 		Activatables[14].SetActive(true);
 	}
 	
-	if (lvlz >= 60 && lvlz < 80)
+	if (lvl >= 60 && lvl < 80)
 	{
 		aText.color = ColorTemplates[3];
 		
@@ -112,12 +112,12 @@ public class Level_Counter : MonoBehaviour {
 
 	}
 	
-	if (lvlz == 80)
+	if (lvl == 80)
 	{
 		Activatables[17].SetActive(true);
 	}
 	
-	if (lvlz >= 80 && lvlz < 100)
+	if (lvl >= 80 && lvl < 100)
 	{
 		// This range reuses the color and sprites of the 20 to 39 range.
 		aText.color = ColorTemplates[1];
@@ -138,12 +138,12 @@ public class Level_Counter : MonoBehaviour {
 
 	}
 	
-	if (lvlz == 100)
+	if (lvl == 100)
 	{
 	Activatables[20].SetActive(true);
 	}
 	
-	if (lvlz >= 100)
+	if (lvl >= 100)
 	{
 		aText.color = ColorTemplates[4];
 
