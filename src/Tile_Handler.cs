@@ -858,7 +858,6 @@ if (WinAnimDelay > 0)
 		{
 			MadLevelManager.MadLevel.LoadLevelByName("Ending");
 		}else{
-			if (MadLevelManager.MadLevel.currentLevelName != "119")
 			MadLevelManager.MadLevel.LoadNext(MadLevelManager.MadLevel.Type.Level);
 		}
 		
